@@ -255,6 +255,8 @@ namespace UnityEngine
         public static Action TrasFisica;
         /// <summary>Las direcciones abiertas con Application.OpenURL.</summary>
         public static readonly List<string> Urls = new List<string>();
+        /// <summary>Las excepciones de los scripts: como Unity, se escriben y el juego sigue.</summary>
+        public static readonly List<Exception> Excepciones = new List<Exception>();
 
         internal class Invocacion { public MonoBehaviour dueño; public string metodo; public double siguiente; public float intervalo; }
 
@@ -263,7 +265,7 @@ namespace UnityEngine
         public static void Reiniciar(string persistentDataPath)
         {
             foreach (var r in raices.ToList()) Eliminar(r.gameObject);
-            raices.Clear(); corrutinas.Clear(); invocaciones.Clear(); porDestruir.Clear(); siguienteFrame.Clear(); Urls.Clear();
+            raices.Clear(); corrutinas.Clear(); invocaciones.Clear(); porDestruir.Clear(); siguienteFrame.Clear(); Urls.Clear(); Excepciones.Clear();
             PlayerPrefs.valores.Clear();
             tiempo = 0; frame = 0; inicioEscena = 0; escenaPendiente = null; escenaActiva = string.Empty;
             puntero = Vector2.zero; pulsado = false; ancho = 750; alto = 1334; azar = new System.Random(0);
@@ -273,6 +275,8 @@ namespace UnityEngine
             GoogleMobileAds.Api.RewardBasedVideoAd.instancia = null;
         }
 
+        /// <summary>Deja el objeto como prefab: fuera de la escena, solo para Instantiate.</summary>
+        public static void ComoPrefab(GameObject g) => g.prefab = true;
         public static void Puntero(Vector2 posicion, bool abajo) { puntero = posicion; pulsado = abajo; }
         public static void Pantalla(int width, int height) { ancho = width; alto = height; }
         public static void Avanzar(float segundos)
@@ -285,7 +289,11 @@ namespace UnityEngine
             frame++;
             tiempo += Paso;
             var llamadas = siguienteFrame.ToList(); siguienteFrame.Clear();
-            foreach (var a in llamadas) a();
+            foreach (var a in llamadas)
+            {
+                try { a(); }
+                catch (Exception e) { Informar(e); }
+            }
             Starts();
             foreach (var mb in Activos()) if (mb.iniciado) Llamar(mb, "FixedUpdate", null);
             Fisica();
@@ -380,7 +388,12 @@ namespace UnityEngine
             }
             if (m == null) return null;
             try { return m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { valor }); }
-            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+            catch (TargetInvocationException e) { Informar(e.InnerException); return null; }
+        }
+        internal static void Informar(Exception e)
+        {
+            Excepciones.Add(e);
+            Console.WriteLine("exception: " + e.GetType().Name + ": " + e.Message);
         }
 
         // ----- corrutinas
@@ -394,7 +407,10 @@ namespace UnityEngine
         }
         static void Seguir(Coroutine c)
         {
-            if (!c.rutina.MoveNext()) { c.terminada = true; return; }
+            bool sigue;
+            try { sigue = c.rutina.MoveNext(); }
+            catch (Exception e) { Informar(e); sigue = false; }
+            if (!sigue) { c.terminada = true; return; }
             c.espera = c.rutina.Current;
             c.frame = frame;
             c.hasta = c.espera is WaitForSecondsRealtime w ? tiempo + w.segundos : tiempo;
