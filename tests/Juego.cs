@@ -11,10 +11,22 @@ public abstract class Juego : IDisposable
 {
     protected readonly string datos = Path.Combine(Path.GetTempPath(), "ldj-test-" + Guid.NewGuid().ToString("N"));
 
-    protected Juego() => Anfitrion.Iniciar(datos);
+    private readonly TextWriter consola = Console.Out;
+    /// <summary>Lo que el juego escribe (log:, url:, scene:).</summary>
+    protected readonly StringWriter salida = new StringWriter();
+
+    protected Juego()
+    {
+        // cada prueba es un arranque nuevo de la app: la tienda aún no está conectada
+        foreach (var campo in new[] { "m_StoreController", "m_StoreExtensionProvider" })
+            typeof(Purchaser).GetField(campo, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        Console.SetOut(salida);
+        Anfitrion.Iniciar(datos);
+    }
 
     public virtual void Dispose()
     {
+        Console.SetOut(consola);
         Assert.Empty(Motor.Excepciones);
         Motor.Reiniciar(datos);
         Directory.Delete(datos, true);
@@ -23,6 +35,7 @@ public abstract class Juego : IDisposable
     protected static DataManager Dm => UnityEngine.Object.FindObjectOfType<DataManager>();
     protected static PlayerController Player => UnityEngine.Object.FindObjectOfType<PlayerController>();
     protected static GameObject Objeto(string nombre) => GameObject.Find(nombre);
+    protected static string EscenaActiva => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
     protected static bool Activo(string nombre) => GameObject.Find(nombre) != null;
     protected static string Texto(string nombre) => GameObject.Find(nombre).GetComponent<Text>().text;
     protected static GameObject Hijo(string nombre, params int[] indices)
