@@ -278,6 +278,7 @@ public static class Escenas
     static void ConstruirProps()
     {
         var enemigos = Nodo("Enemigos", null);
+        Nodo("EnemigoCaido", enemigos, typeof(CircleCollider2D)).transform.position = new Vector3(0, -7, 0);
         var e1 = Nodo("Enemigo1", enemigos, typeof(Enemigo1Controller), typeof(Rigidbody2D), typeof(CircleCollider2D));
         e1.tag = "Enemigo"; e1.transform.position = new Vector3(0, 4, 0); e1.GetComponent<Rigidbody2D>().gravityScale = 0;
         var ec1 = e1.GetComponent<Enemigo1Controller>(); ec1.posMinX = -2; ec1.posMaxX = 2;
@@ -321,7 +322,7 @@ public static class Escenas
         viento.GetComponent<AreaEffector2D>().forceMagnitude = 10;
         for (int i = 0; i < 3; i++) Nodo("Marca" + i, viento).transform.localPosition = new Vector3(0, i, 0);
         Nodo("BarraClara", viento);
-        var rot = Nodo("Rotacion", enemigos, typeof(RotacionController)); rot.transform.position = new Vector3(0, 12, 0);
+        var rot = Nodo("Rotacion", enemigos, typeof(RotacionController)); rot.transform.position = new Vector3(-2, 5, 0);
         rot.GetComponent<RotacionController>().spinSpeed = 90;
 
         var jefe = Nodo("EnemigoJefe1", null, typeof(EnemigoJefe1Controller), typeof(AudioSource), typeof(BoxCollider2D));
@@ -336,16 +337,16 @@ public static class Escenas
         {
             var pared = Nodo(lado == 0 ? "ParedIzquierda" : "ParedDerecha", paredes);
             pared.transform.localPosition = new Vector3(lado == 0 ? -3.5f : 3.5f, 0, 0);
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < 5; i++)
             {
                 var tramo = Nodo("Tramo" + i, pared, typeof(BoxCollider2D)); tramo.tag = "Paredes";
-                tramo.transform.localPosition = new Vector3(0, -4 + i * 5, 0);
+                tramo.transform.localPosition = new Vector3(0, -9 + i * 5, 0);
             }
             var pincho = Nodo("Pinchos", pared, typeof(BoxCollider2D)); pincho.tag = "Limites";
             pincho.transform.localPosition = new Vector3(0, 9, 0);
         }
         var nubes = Nodo("Nubes", null);
-        for (int i = 0; i < 4; i++) Nodo("Nube" + i, nubes, typeof(SpriteRenderer)).transform.position = new Vector3(0, -1 + i * 5, 0);
+        for (int i = 0; i < 5; i++) Nodo("Nube" + i, nubes, typeof(SpriteRenderer)).transform.position = new Vector3(0, -9 + i * 5, 0);
         var suelo = Nodo("Suelo", null, typeof(BoxCollider2D));
         suelo.tag = "Suelo"; suelo.transform.position = new Vector3(0, -2.6f, 0);
         Nodo("LimiteSuelo", suelo, typeof(LimiteSueloController), typeof(BoxCollider2D)).transform.localPosition = new Vector3(0, -0.4f, 0);
@@ -494,7 +495,9 @@ public static class Escenas
         Inactivo(Imagen("FondoLevelComplete", canvas));
         var titulo = Inactivo(Ui("Titulo", canvas, 0, 300)); Texto("TextoLevel", titulo); Texto("TextoComplete", titulo);
         var dia = Inactivo(Ui("Dia", canvas, 0, 200)); Texto("TextoDia", dia); Texto("TextoIntentos", dia);
-        Texto("TextoRewards", Ui("Marco", Inactivo(Ui("Rewards", canvas, 0, 100)), 0, 0));
+        var marco = Ui("Marco", Inactivo(Ui("Rewards", canvas, 0, 100)), 0, 0);
+        Texto("TextoRewards", marco);
+        Texto("CantidadRewards", marco, "+ 0", 1, typeof(CantidadMonedasRecompensa));
         var fila = Inactivo(Ui("Botones", canvas, 0, -400));
         Imagen("Imagen", BotonX("BotonSiguiente", fila, typeof(BotonSiguienteController), "BotonSiguiente", true, true));
         Imagen("Imagen", BotonX("BotonVolverMenu", fila, typeof(BotonMenuController), "BotonVolverMenu", true));

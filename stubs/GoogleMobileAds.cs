@@ -1,5 +1,6 @@
 // Sustituto de GoogleMobileAds.Api (plugin de anuncios AdMob): vídeos con recompensa sin vídeo. LoadAd lo deja cargado
 // al frame siguiente (OnAdLoaded); Show lanza OnAdOpening, OnAdRewarded y OnAdClosed, y no hay otro hasta el próximo LoadAd.
+// SinVideos (solo para pruebas; vuelve a false al reiniciar el mundo) es la red sin anuncios: ningún LoadAd se completa.
 using System;
 using UnityEngine;
 
@@ -27,6 +28,7 @@ namespace GoogleMobileAds.Api
     public class RewardBasedVideoAd
     {
         internal static RewardBasedVideoAd instancia;
+        public static bool SinVideos;
         public static RewardBasedVideoAd Instance => instancia ??= new RewardBasedVideoAd();
 
         private bool cargado, cargando;
@@ -38,7 +40,7 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
-            if (cargado || cargando) return;
+            if (cargado || cargando || SinVideos) return;
             cargando = true;
             Motor.EnSiguienteFrame(() =>
             {

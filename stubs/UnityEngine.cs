@@ -273,6 +273,7 @@ namespace UnityEngine
             Time.timeScale = 1; AudioListener.volume = 1; Application.targetFrameRate = -1;
             Purchasing.TiendaSimulada.Pagado = false;
             GoogleMobileAds.Api.RewardBasedVideoAd.instancia = null;
+            GoogleMobileAds.Api.RewardBasedVideoAd.SinVideos = false;
         }
 
         /// <summary>Deja el objeto como prefab: fuera de la escena, solo para Instantiate.</summary>
