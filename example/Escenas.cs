@@ -290,7 +290,7 @@ public static class Escenas
         enc.tag = "Enemigo"; enc.transform.position = new Vector3(-2, 1.5f, 0);
         Nodo("CaraEncadenado", enc, typeof(Animator), typeof(SpriteRenderer));
         var tir = Nodo("EnemigoTirador", enemigos, typeof(EnemigoTiradorController), typeof(AudioSource));
-        tir.tag = "Enemigo"; tir.transform.position = new Vector3(2, 5, 0);
+        tir.tag = "Enemigo"; tir.transform.position = new Vector3(2, 1.5f, 0);
         Nodo("Canon", tir, typeof(Animator)).transform.localPosition = new Vector3(0, -0.5f, 0);
         var bola = Prefab("Bola", typeof(Rigidbody2D), typeof(CircleCollider2D));
         bola.tag = "EnemigoDisparo"; bola.GetComponent<Rigidbody2D>().gravityScale = 0;

@@ -44,6 +44,19 @@ public abstract class Juego : IDisposable
         foreach (var i in indices) t = t.GetChild(i);
         return t.gameObject;
     }
+    /// <summary>Busca por nombre bajo esa raíz activa, también entre los objetos inactivos.</summary>
+    protected static GameObject Buscar(string raiz, string nombre)
+    {
+        var pendientes = new System.Collections.Generic.Stack<Transform>();
+        pendientes.Push(GameObject.Find(raiz).transform);
+        while (pendientes.Count > 0)
+        {
+            var t = pendientes.Pop();
+            if (t.name == nombre) return t.gameObject;
+            for (int i = 0; i < t.childCount; i++) pendientes.Push(t.GetChild(i));
+        }
+        return null;
+    }
     protected static void Esperar(float s) => Anfitrion.Esperar(s);
     protected static void Tocar(string nombre) => Assert.True(Anfitrion.Tocar(nombre), nombre);
 
