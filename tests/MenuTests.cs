@@ -183,6 +183,20 @@ public class MenuTests : Juego
     }
 
     [Fact]
+    public void SinVideoElBotonDeLaTiendaQuedaBloqueado()
+    {
+        GoogleMobileAds.Api.RewardBasedVideoAd.SinVideos = true;
+        Nivel(2);
+        Tocar("BotonMenuTienda");
+        Assert.True(Activo("BloqueoPubli"));
+        Tocar("BotonTiendaMonedasPubli");
+        Assert.Equal(0, Dm.DevuelveMonedas());
+        GoogleMobileAds.Api.RewardBasedVideoAd.SinVideos = false;
+        Esperar(2.1f);
+        Assert.False(Activo("BloqueoPubli"));
+    }
+
+    [Fact]
     public void RestaurarComprasNoSeHaceEnAndroid()
     {
         Nivel(2);
@@ -256,7 +270,7 @@ public class MenuTests : Juego
     }
 
     [Fact]
-    public void CreditosYPrivacidadSeMuestran()
+    public void LosCreditosSeAbrenYSeCierran()
     {
         Nivel(2);
         Tocar("BotonMenuOpciones");
@@ -265,6 +279,14 @@ public class MenuTests : Juego
         Assert.Equal("Music By:", Texto("TextoCreditos2"));
         Tocar("BotonCerrarCreditos");
         Assert.False(Activo("PanelCreditos"));
+    }
+
+    [Fact]
+    public void LaPrivacidadMuestraElConsentimiento()
+    {
+        Nivel(2);
+        Tocar("BotonMenuOpciones");
+        Assert.False(Activo("TextoConsent"));
         Tocar("BotonOpcionesPrivacyPolicy");
         Assert.True(Activo("TextoConsent"));
     }
