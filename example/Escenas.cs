@@ -65,7 +65,6 @@ public static class Escenas
         (g.GetComponent<Image>() ?? g.AddComponent<Image>()).raycastTarget = false;
         return g;
     }
-    static Image ImagenDe(GameObject g) => g.GetComponent<Image>();
 
     /// <summary>Botón: una casilla propia de 100x100 para que el raycast lo encuentre; solo su raíz recibe el rayo.</summary>
     static GameObject Boton(string nombre, GameObject padre, Type clase, string abajo, string arriba, bool audio = false, bool animador = false, GameObject destino = null)

@@ -48,7 +48,6 @@ namespace UnityEngine
         }
 
         internal Object CopiaSuperficial() => (Object)MemberwiseClone();
-        public override string ToString() => name;
     }
 
     public sealed class GameObject : Object
@@ -260,7 +259,6 @@ namespace UnityEngine
 
         internal class Invocacion { public MonoBehaviour dueño; public string metodo; public double siguiente; public float intervalo; }
 
-        public static double Tiempo => tiempo;
 
         public static void Reiniciar(string persistentDataPath)
         {

@@ -20,29 +20,9 @@ public class TextoNombreMenuPersonaje : MonoBehaviour
     {
         if (_scrollSn)
         {
-            switch (_scrollSn.GetNearestPage())
-            {
-                case 0: textoNombre.text = LocalizationGame.charMilk;
-                    break;
-                case 1: textoNombre.text = LocalizationGame.charGum;
-                    break;
-                case 2: textoNombre.text = LocalizationGame.charPoo;
-                    break;
-                case 3: textoNombre.text = LocalizationGame.charWater;
-                    break;
-                case 4: textoNombre.text = LocalizationGame.charMucus;
-                    break;
-                case 5: textoNombre.text = LocalizationGame.charFlesh;
-                    break;
-                case 6: textoNombre.text = LocalizationGame.charBlood;
-                    break;
-                case 7: textoNombre.text = LocalizationGame.charTumour;
-                    break;
-                case 8: textoNombre.text = LocalizationGame.charInfectedMilk;
-                    break;
-                case 9: textoNombre.text = LocalizationGame.charBurntFlesh;
-                    break;
-            }
+            string[] nombres = { LocalizationGame.charMilk, LocalizationGame.charGum, LocalizationGame.charPoo, LocalizationGame.charWater, LocalizationGame.charMucus,
+                                 LocalizationGame.charFlesh, LocalizationGame.charBlood, LocalizationGame.charTumour, LocalizationGame.charInfectedMilk, LocalizationGame.charBurntFlesh };
+            textoNombre.text = nombres[_scrollSn.GetNearestPage()];
         }
     }
 
