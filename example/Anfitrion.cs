@@ -140,7 +140,8 @@ public static class Anfitrion
             case "scene": Escena(arg); break;
             case "show":
                 var g = GameObject.Find(arg);
-                if (ok = g) Mostrar(g.transform, 0);
+                ok = g != null;
+                if (ok) Mostrar(g.transform, 0);
                 break;
             case "data": Datos(); break;
             default: Console.WriteLine("unknown command: " + orden); return;
