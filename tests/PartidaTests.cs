@@ -80,6 +80,8 @@ public class PartidaTests : Juego
         Assert.True(Hijo("ManoTutorialPlayerGround", 0).activeSelf);
         Saltar();
         Assert.False(Hijo("ManoTutorialPlayerGround", 0).activeSelf);
+        Reabrir();
+        Assert.True(Dm.DevuelveTutorialMostrado());
     }
 
     [Fact]
@@ -283,6 +285,11 @@ public class PartidaTests : Juego
         Assert.True(Player.DevuelveInvencible());
         Assert.True(Dm.DevuelveModoAsistido());
         Assert.Contains(Enumerable.Range(0, PlayerT.childCount), i => PlayerT.GetChild(i).name == "ParticulasAsistido(Clone)");
+        // la estrella sigue en el nivel: al acabar su viaje el modo asistido mantiene al jugador invencible
+        Tocar("BotonEmpezarPartida");
+        Anfitrion.Golpe("Estrella");
+        Esperar(2.5f);
+        Assert.True(Player.DevuelveInvencible());
     }
 
     [Fact]

@@ -259,6 +259,7 @@ public class DataManager : MonoBehaviour {
     public void AsignarTutorialMostrado(bool valor)
     {
         this.tutorialMostrado = valor;
+        GuardarDatos();
     }
 
     public bool DevuelveTutorialMostrado()

@@ -303,7 +303,7 @@ public class PlayerController : MonoBehaviour
         spr.color = new Color(spr.color.r, spr.color.g, spr.color.b, 1);
         caraSpr.color = new Color(spr.color.r, spr.color.g, spr.color.b, 1);
         colaSpr.color = new Color(spr.color.r, spr.color.g, spr.color.b, 1);
-        invencible = false;
+        invencible = modoAsistido;
     }
 
     private IEnumerator CrearSonidoEstrella()
