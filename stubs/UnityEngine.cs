@@ -264,10 +264,10 @@ namespace UnityEngine
         {
             foreach (var r in raices.ToList()) Eliminar(r.gameObject);
             raices.Clear(); corrutinas.Clear(); invocaciones.Clear(); porDestruir.Clear(); siguienteFrame.Clear(); Urls.Clear(); Excepciones.Clear();
-            PlayerPrefs.valores.Clear();
             tiempo = 0; frame = 0; inicioEscena = 0; escenaPendiente = null; escenaActiva = string.Empty;
             puntero = Vector2.zero; pulsado = false; ancho = 750; alto = 1334; azar = new System.Random(0);
             rutaDatos = persistentDataPath;
+            PlayerPrefs.Leer();
             Time.timeScale = 1; AudioListener.volume = 1; Application.targetFrameRate = -1;
             Purchasing.TiendaSimulada.Pagado = false;
             GoogleMobileAds.Api.RewardBasedVideoAd.instancia = null;
@@ -306,7 +306,7 @@ namespace UnityEngine
             {
                 if (!invocaciones.Contains(inv) || tiempo < inv.siguiente - 1e-6) continue;
                 inv.siguiente += inv.intervalo;
-                if (Vivo(inv.dueño.gameObject)) Llamar(inv.dueño, inv.metodo, null);
+                Llamar(inv.dueño, inv.metodo, null);
             }
             Destrucciones();
             if (escenaPendiente != null) CargarEscena();
@@ -370,7 +370,6 @@ namespace UnityEngine
         {
             var dueños = new HashSet<Component>(Subarbol(g.transform).SelectMany(t => t.gameObject.componentes));
             foreach (var c in corrutinas) if (dueños.Contains(c.dueño)) c.terminada = true;
-            invocaciones.RemoveAll(i => dueños.Contains(i.dueño));
         }
 
         static readonly Dictionary<(Type, string), MethodInfo> metodos = new Dictionary<(Type, string), MethodInfo>();

@@ -3,6 +3,8 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -159,8 +161,21 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         internal static readonly Dictionary<string, int> valores = new Dictionary<string, int>();
+        // Como en el teléfono duran entre arranques: un archivo "clave=valor" junto a los datos guardados
+        static string Archivo => Path.Combine(Application.persistentDataPath, "playerprefs.txt");
         public static int GetInt(string clave) => valores.TryGetValue(clave, out var v) ? v : 0;
-        public static void SetInt(string clave, int valor) => valores[clave] = valor;
+        public static void SetInt(string clave, int valor)
+        {
+            valores[clave] = valor;
+            File.WriteAllLines(Archivo, valores.Select(p => p.Key + "=" + p.Value));
+        }
+        internal static void Leer()
+        {
+            valores.Clear();
+            if (!File.Exists(Archivo)) return;
+            foreach (var linea in File.ReadAllLines(Archivo))
+                valores[linea.Split('=')[0]] = int.Parse(linea.Split('=')[1]);
+        }
     }
 
     public static class Debug

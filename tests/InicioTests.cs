@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -61,6 +62,7 @@ public class InicioTests : Juego
         try
         {
             CultureInfo.CurrentCulture = new CultureInfo("es-ES");
+            Directory.Delete(datos, true); // instalada de nuevo: primera vez
             Reabrir();
             Assert.Equal(1, PlayerPrefs.GetInt("idioma"));
             Nivel(2);

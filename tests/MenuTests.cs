@@ -191,8 +191,11 @@ public class MenuTests : Juego
         Assert.True(Activo("BloqueoPubli"));
         Tocar("BotonTiendaMonedasPubli");
         Assert.Equal(0, Dm.DevuelveMonedas());
+        // con la tienda cerrada el botón sigue comprobando cada segundo: al volver a abrirla ya hay video
+        Tocar("BotonCerrarTienda");
         GoogleMobileAds.Api.RewardBasedVideoAd.SinVideos = false;
         Esperar(2.1f);
+        Tocar("BotonMenuTienda");
         Assert.False(Activo("BloqueoPubli"));
     }
 
@@ -233,6 +236,9 @@ public class MenuTests : Juego
         Tocar("BotonCerrarOpciones");
         Esperar(1.5f);
         Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(salida.ToString(), "scene: Level2").Count);
+        Assert.Equal("Jugar", Texto("TextoBoton"));
+        Reabrir();
+        Nivel(2);
         Assert.Equal("Jugar", Texto("TextoBoton"));
     }
 
