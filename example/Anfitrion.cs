@@ -53,7 +53,7 @@ public static class Anfitrion
         Motor.Puntero(boton.transform.position, false);
         d?.Pulsar();
         if (fuera) Motor.Puntero(new Vector2(-5000, -5000), false);
-        d?.Soltar();
+        if (d && !(fuera && d.clic)) d.Soltar();
         Motor.Frame();
         return true;
     }
@@ -65,7 +65,7 @@ public static class Anfitrion
         Motor.Puntero(new Vector2(Screen.width / 2, Screen.height / 2), false);
     }
 
-    /// <summary>El cuerpo del player toca el objeto con esa etiqueta (o ese nombre); los dos reciben OnTriggerEnter2D.</summary>
+    /// <summary>El cuerpo del player toca el objeto con esa etiqueta (o ese nombre).</summary>
     public static bool Golpe(string etiqueta)
     {
         var player = UnityEngine.Object.FindObjectOfType<PlayerController>();
@@ -76,15 +76,35 @@ public static class Anfitrion
             UnityEngine.Object.FindObjectOfType<CheckGround>().gameObject.SendMessage("OnTriggerEnter2D", otro);
             return true;
         }
-        var cuerpo = UnityEngine.Object.FindObjectOfType<CheckBody>();
-        cuerpo.gameObject.SendMessage("OnTriggerEnter2D", otro);
-        otro.gameObject.SendMessage("OnTriggerEnter2D", cuerpo.GetComponent<Collider2D>());
+        var cuerpo = UnityEngine.Object.FindObjectOfType<CheckBody>().gameObject;
+        Contacto(Colliders().FirstOrDefault(c => c.gameObject == cuerpo), otro);
         return true;
+    }
+    /// <summary>Dos objetos de la escena (por etiqueta o nombre) se tocan, como los destructores o el jefe con un enemigo.</summary>
+    public static bool Golpe(string a, string b)
+    {
+        Collider2D ca = ColliderDe(a), cb = ColliderDe(b);
+        if (!ca || !cb) return false;
+        Contacto(ca, cb);
+        return true;
+    }
+    // Los dos reciben OnTriggerEnter2D con el collider del otro; un collider quitado o apagado no toca nada
+    static void Contacto(Collider2D a, Collider2D b)
+    {
+        if (!a || !b || !a.enabled || !b.enabled) return;
+        a.gameObject.SendMessage("OnTriggerEnter2D", b);
+        b.gameObject.SendMessage("OnTriggerEnter2D", a);
+    }
+    // Los colliders de los objetos activos, sin los que se quitan en este frame (el del cuerpo al morir)
+    static System.Collections.Generic.List<Collider2D> Colliders() => UnityEngine.Object.FindObjectsOfType(typeof(Collider2D)).Cast<Collider2D>().ToList();
+    static Collider2D ColliderDe(string etiqueta)
+    {
+        var colliders = Colliders();
+        return colliders.FirstOrDefault(x => x.tag == etiqueta) ?? colliders.FirstOrDefault(x => x.name == etiqueta);
     }
     static Collider2D ColliderCon(string etiqueta)
     {
-        var colliders = UnityEngine.Object.FindObjectsOfType(typeof(Collider2D)).Cast<Collider2D>().ToList();
-        var c = colliders.FirstOrDefault(x => x.tag == etiqueta) ?? colliders.FirstOrDefault(x => x.name == etiqueta);
+        var c = ColliderDe(etiqueta);
         if (c) return c;
         var plano = new GameObject(etiqueta) { tag = etiqueta };
         UnityEngine.Object.Destroy(plano);
@@ -136,7 +156,7 @@ public static class Anfitrion
             case "tapoff": ok = Tocar(arg, true); break;
             case "swipe": ok = int.TryParse(arg, out int n) && Deslizar(n); break;
             case "touch": Toque(); break;
-            case "hit": ok = Golpe(arg); break;
+            case "hit": var dos = arg.Split(' '); ok = dos.Length == 2 ? Golpe(dos[0], dos[1]) : Golpe(arg); break;
             case "scene": Escena(arg); break;
             case "show":
                 var g = GameObject.Find(arg);

@@ -12,6 +12,8 @@ public class Disparador : MonoBehaviour
     public string[] abajo = new string[0];
     public string[] arriba = new string[0];
     public GameObject destino;
+    /// <summary>Un Button de Unity: su onClick (arriba) solo salta si al soltar el puntero sigue encima.</summary>
+    public bool clic;
 
     public void Pulsar() { foreach (var m in abajo) (destino ? destino : gameObject).SendMessage(m); }
     public void Soltar() { foreach (var m in arriba) (destino ? destino : gameObject).SendMessage(m); }
@@ -119,7 +121,10 @@ public static class Escenas
         Inactivo(Imagen("CompradoVidas", vidas));
         var publi = BotonX("BotonTiendaMonedasPubli", panel, typeof(BotonTiendaMonedasPubli), "BotonMonedasPubli", true);
         ImagenCinco(publi);
-        Inactivo(Imagen("BloqueoPubli", publi));
+        // el bloqueo tapa el botón (recibe el rayo) mientras se ve
+        var bloqueo = Inactivo(Imagen("BloqueoPubli", publi));
+        bloqueo.GetComponent<Image>().raycastTarget = true;
+        ((RectTransform)bloqueo.transform).sizeDelta = new Vector2(100, 100);
         foreach (var (n, c) in new[] { ("2000", typeof(BotonTiendaMonedas2000)), ("7000", typeof(BotonTiendaMonedas7000)), ("15000", typeof(BotonTiendaMonedas15000)), ("40000", typeof(BotonTiendaMonedas40000)) })
             ImagenCinco(BotonX("BotonTiendaMonedas" + n, panel, c, "BotonMonedas" + n, true));
         // el orden que leen los scripts: 0 cerrar, 1 texto, 2 vidas, 3 publi, 4..7 monedas
@@ -161,7 +166,7 @@ public static class Escenas
     static void ConstruirMenuInicio()
     {
         var menu = Ui("MenuNiveles", null, 375, 667, typeof(MenuNiveles));
-        for (int i = 1; i <= 20; i++) Boton("BotonLevel" + i, menu, null, null, "CargarLevel" + i, destino: menu);
+        for (int i = 1; i <= 20; i++) Boton("BotonLevel" + i, menu, null, null, "CargarLevel" + i, destino: menu).GetComponent<Disparador>().clic = true;
         Nodo("EventSystem", null, typeof(EventSystem));
     }
 
@@ -169,12 +174,13 @@ public static class Escenas
     static void ConstruirMenuIntro()
     {
         var intro = Ui("MenuIntro", null, 375, 667, typeof(IntroAnfitrion));
-        Boton("BotonIntro", intro, null, null, "Jugar", destino: intro);
+        Boton("BotonIntro", intro, null, null, "Jugar", destino: intro).GetComponent<Disparador>().clic = true;
     }
 
     // ------------------------------------------------------------------ nivel
     static void ConstruirNivel(int n)
     {
+        LocalizationGame.setLanguaje(); // los textos fijos de la escena, en el idioma con que se abre (lo repite el Awake del DataManager)
         Persistentes();
         Nodo("EventSystem", null, typeof(EventSystem));
 
@@ -311,13 +317,14 @@ public static class Escenas
         var px3 = x3.GetComponent<PlataformaDobleMovibleX3>();
         px3.cantidadSumaY = 2; px3.cantidadRestaY = 2; px3.descansoCerrado = 0.5f; px3.descansoAbierto = 0.5f; px3.tiempoEntrePlats = 0.3f;
         for (int i = 0; i < 3; i++) { var par = Nodo("Par" + i, x3); for (int j = 0; j < 2; j++) Plataforma(Nodo("Plat" + j, par), 3); }
-        var bi = Nodo("BloquesRedondosIndividual", enemigos, typeof(BloquesRedondosIndividual)); bi.transform.position = new Vector3(-1, 2, 0);
+        // bloques y viento, más arriba que la línea del ConstructorArriba (y 6 al empezar): aparecen al subir
+        var bi = Nodo("BloquesRedondosIndividual", enemigos, typeof(BloquesRedondosIndividual)); bi.transform.position = new Vector3(-1, 7, 0);
         bi.GetComponent<BloquesRedondosIndividual>().tiempoEntreAparicion = 0.5f;
         Nodo("Bloques1", bi);
-        var bd = Nodo("BloquesRedondosDoble", enemigos, typeof(BloquesRedondosDoble)); bd.transform.position = new Vector3(1, 2, 0);
+        var bd = Nodo("BloquesRedondosDoble", enemigos, typeof(BloquesRedondosDoble)); bd.transform.position = new Vector3(1, 7, 0);
         bd.GetComponent<BloquesRedondosDoble>().tiempoEntreAparicion = 0.5f;
         Nodo("Bloques1", bd); Nodo("Bloques2", bd);
-        var viento = Nodo("Viento", enemigos, typeof(VientoAnimacion), typeof(AreaEffector2D)); viento.transform.position = new Vector3(0, 5.5f, 0);
+        var viento = Nodo("Viento", enemigos, typeof(VientoAnimacion), typeof(AreaEffector2D)); viento.transform.position = new Vector3(0, 7.5f, 0);
         viento.GetComponent<AreaEffector2D>().forceMagnitude = 10;
         for (int i = 0; i < 3; i++) Nodo("Marca" + i, viento).transform.localPosition = new Vector3(0, i, 0);
         Nodo("BarraClara", viento);
@@ -372,7 +379,7 @@ public static class Escenas
     {
         plat.transform.localScale = new Vector3(1, 2, 1);
         var tipo = profundidad == 1 ? typeof(PlataformaDobleMovibleContacto) : profundidad == 2 ? typeof(PlataformaDobleMovibleX2Contacto) : typeof(PlataformaDobleMovibleX3Contacto);
-        Nodo("Contacto", plat, tipo, typeof(BoxCollider2D)).tag = "Platform";
+        Nodo(profundidad == 1 ? "Contacto" : "ContactoX" + profundidad, plat, tipo, typeof(BoxCollider2D)).tag = "Platform";
     }
 
     static void ConstruirMenuPrincipal(int n)

@@ -80,6 +80,8 @@ public class InicioTests : Juego
     public void ElMenuDeNivelesCargaElNivelElegido()
     {
         Anfitrion.Escena("MenuInicio");
+        Anfitrion.Tocar("BotonLevel3", fuera: true);
+        Assert.Equal("MenuInicio", EscenaActiva);
         Tocar("BotonLevel7");
         Assert.Equal("Level7", EscenaActiva);
         Assert.Equal(7, Object.FindObjectOfType<GameControl>().index);

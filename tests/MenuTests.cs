@@ -177,7 +177,6 @@ public class MenuTests : Juego
         Assert.True(Activo("BloqueoPubli"));
         Assert.Equal("<color=#ff005e>2 min left</color>", Hijo("BotonTiendaMonedasPubli", 0, 4).GetComponent<Text>().text);
         Assert.InRange(SegundosHasta(Dm.DevuelveTiempoBloqueoPubliMonedas()), 90, 101);
-        Esperar(1.1f);
         Tocar("BotonTiendaMonedasPubli");
         Assert.Equal(100, Dm.DevuelveMonedas());
     }
@@ -237,6 +236,7 @@ public class MenuTests : Juego
         Esperar(1.5f);
         Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(salida.ToString(), "scene: Level2").Count);
         Assert.Equal("Jugar", Texto("TextoBoton"));
+        Assert.StartsWith("Hay supervivientes", Buscar("CanvasExplicacionMenuPersonajes", "TextoExplicacion").GetComponent<Text>().text);
         Reabrir();
         Nivel(2);
         Assert.Equal("Jugar", Texto("TextoBoton"));

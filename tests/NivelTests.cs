@@ -51,7 +51,7 @@ public class NivelTests : Juego
         Assert.True(Buscar("Nubes", "Nube4").activeSelf);
         Assert.Null(Buscar("Nubes", "Nube1"));
 
-        Objeto("DestructorEnemigoVoladorLateral").SendMessage("OnTriggerEnter2D", Objeto("Enemigo1").GetComponent<Collider2D>());
+        Assert.True(Anfitrion.Golpe("DestructorEnemigoVoladorLateral", "Enemigo1"));
         Esperar(0.02f);
         Assert.Null(Buscar("Enemigos", "Enemigo1"));
     }
@@ -136,7 +136,7 @@ public class NivelTests : Juego
         Assert.True(detras);
 
         var rueda = Objeto("Rueda");
-        Objeto("EnemigoJefe1").SendMessage("OnTriggerEnter2D", rueda.GetComponent<Collider2D>());
+        Assert.True(Anfitrion.Golpe("EnemigoJefe1", "Rueda"));
         Assert.Equal(0, rueda.GetComponent<SpriteRenderer>().color.a);
         Esperar(0.02f);
         Assert.Null(rueda.GetComponent<Collider2D>());
@@ -197,8 +197,11 @@ public class NivelTests : Juego
     [Fact]
     public void BloquesVientoYGiroSeAnimanHastaQueMuereElJugador()
     {
-        Nivel(2, 0.5f);
+        Nivel(2, 2);
+        Assert.False(Buscar("Enemigos", "Viento").activeSelf);
         Tocar("BotonEmpezarPartida");
+        Anfitrion.Golpe("Estrella");
+        Esperar(1);
         bool visto = false, oculto = false;
         var barra = Objeto("BarraClara").transform;
         var alturas = new System.Collections.Generic.HashSet<float>();
@@ -214,7 +217,7 @@ public class NivelTests : Juego
         Esperar(0.1f);
         Assert.NotEqual(giro, Giro("Rotacion"));
 
-        Anfitrion.Golpe("Enemigo");
+        Anfitrion.Golpe("Limites");
         Esperar(0.1f);
         Assert.Equal(0, Objeto("Viento").GetComponent<AreaEffector2D>().forceMagnitude);
         bool bloques = Buscar("BloquesRedondosIndividual", "Bloques1").activeSelf;

@@ -111,6 +111,8 @@ public class PartidaTests : Juego
         Assert.True(Activo("FondoContinuar"));
         Assert.False(Activo("OfertaMonedas"));
         Assert.Equal(1, Cargas("Level2"));
+        Anfitrion.Golpe("Tuberia");
+        Assert.False(Player.DevuelveNivelCompletado());
     }
 
     [Fact]
