@@ -218,6 +218,11 @@ public class Purchaser : MonoBehaviour, IStoreListener
             {
                 ((BotonTiendaMonedas2000)FindObjectOfType(typeof(BotonTiendaMonedas2000))).AsignarMonedas2000();
             }
+            else
+            {
+                //Sin el boton de la tienda no se dan: queda pendiente y la tienda la vuelve a entregar
+                return PurchaseProcessingResult.Pending;
+            }
 
         }
         // Coins2 = 7000 
@@ -232,6 +237,10 @@ public class Purchaser : MonoBehaviour, IStoreListener
             {
                 ((BotonTiendaMonedas7000)FindObjectOfType(typeof(BotonTiendaMonedas7000))).AsignarMonedas7000();
             }
+            else
+            {
+                return PurchaseProcessingResult.Pending;
+            }
         }
         // Coins3 = 15000 
         else if (String.Equals(args.purchasedProduct.definition.id, kProductIDCoins3, StringComparison.Ordinal))
@@ -244,6 +253,10 @@ public class Purchaser : MonoBehaviour, IStoreListener
             if (FindObjectOfType(typeof(BotonTiendaMonedas15000)))
             {
                 ((BotonTiendaMonedas15000)FindObjectOfType(typeof(BotonTiendaMonedas15000))).AsignarMonedas15000();
+            }
+            else
+            {
+                return PurchaseProcessingResult.Pending;
             }
         }
         // Coins4 = 40000 
@@ -258,6 +271,10 @@ public class Purchaser : MonoBehaviour, IStoreListener
             {
                 ((BotonTiendaMonedas40000)FindObjectOfType(typeof(BotonTiendaMonedas40000))).AsignarMonedas40000();
             }
+            else
+            {
+                return PurchaseProcessingResult.Pending;
+            }
         }
         // Vidas Infinitas
         else if (String.Equals(args.purchasedProduct.definition.id, kProductIDVidasInfinitas, StringComparison.Ordinal))
@@ -270,6 +287,10 @@ public class Purchaser : MonoBehaviour, IStoreListener
             if (FindObjectOfType(typeof(BotonTiendaVidasInfinitas)))
             {
                 ((BotonTiendaVidasInfinitas)FindObjectOfType(typeof(BotonTiendaVidasInfinitas))).AsignarVidasInfinitas();
+            }
+            else
+            {
+                return PurchaseProcessingResult.Pending;
             }
         }
         // Or ... an unknown product has been purchased by this user.
