@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 using UnityEngine;
@@ -5,7 +6,7 @@ using UnityEngine.UI;
 
 public class BotonMenuTwitter : MonoBehaviour
 {
-    private bool bloqueado, botonTocado;
+    private bool bloqueado, botonTocado, appAbierta;
 
     private Image imagenBoton;
 
@@ -74,19 +75,29 @@ public class BotonMenuTwitter : MonoBehaviour
                 imagenBoton.color = new Vector4(1, 1, 1, opacityBoton);
                 if (IsPointerOverUIObject())
                 {
-                    float timeSinceStarted = Time.timeSinceLevelLoad;
+                    appAbierta = false;
 
                     Application.OpenURL("twitter:///user?screen_name=Garrovex_ALVIRIA");
 
-                    if ((Time.timeSinceLevelLoad - timeSinceStarted) <= 1f)
-                    {
-                        Application.OpenURL("http://www.twitter.com/Garrovex_ALVIRIA");
-                    }
+                    StartCoroutine(AbrirWebSinApp("http://www.twitter.com/Garrovex_ALVIRIA"));
 
                 }
             }
 
         }
+    }
+    //Si la app nativa se abre el juego se pausa; si en 1 segundo no se ha pausado, se abre la web
+    IEnumerator AbrirWebSinApp(string url)
+    {
+        yield return new WaitForSecondsRealtime(1);
+        if (!appAbierta)
+        {
+            Application.OpenURL(url);
+        }
+    }
+    void OnApplicationPause(bool pausa)
+    {
+        appAbierta |= pausa;
     }
     public void Bloquear(bool valor)
     {

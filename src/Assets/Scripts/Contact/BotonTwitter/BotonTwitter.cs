@@ -1,11 +1,12 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using System.Collections;
 using System.Collections.Generic;
 
 public class BotonTwitter : MonoBehaviour
 {
-	private bool bloqueado, botonTocado;
+	private bool bloqueado, botonTocado, appAbierta;
 
 	void Start ()
 	{
@@ -56,12 +57,24 @@ public class BotonTwitter : MonoBehaviour
 			imagen.color = new Vector4 (1f, 1f, 1f, imagen.color.a);
 
 			if (IsPointerOverUIObject()) {
-				float timer = Time.timeSinceLevelLoad;
+				appAbierta = false;
 				Application.OpenURL ("twitter:///user?screen_name=example_studio");
-				if (Time.timeSinceLevelLoad - timer <= 1) {
-					Application.OpenURL ("http://www.twitter.com/example_studio");
-				}
+				StartCoroutine (AbrirWebSinApp ("http://www.twitter.com/example_studio"));
 			}
 		}
+	}
+
+	//Si la app nativa se abre el juego se pausa; si en 1 segundo no se ha pausado, se abre la web
+	IEnumerator AbrirWebSinApp (string url)
+	{
+		yield return new WaitForSecondsRealtime (1);
+		if (!appAbierta) {
+			Application.OpenURL (url);
+		}
+	}
+
+	void OnApplicationPause (bool pausa)
+	{
+		appAbierta |= pausa;
 	}
 }
