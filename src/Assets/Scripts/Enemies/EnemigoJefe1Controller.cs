@@ -42,7 +42,7 @@ public class EnemigoJefe1Controller : MonoBehaviour
 
         float alturaEntreAnchura;
         alturaEntreAnchura = (float)Screen.height / (float)Screen.width;
-        string alturaRedondeada = alturaEntreAnchura.ToString("0.00");
+        string alturaRedondeada = alturaEntreAnchura.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
         if (alturaRedondeada == "2.17" || alturaRedondeada == "2.16" || alturaRedondeada == "2.00")
         {
             espacioPlayer = 8;
