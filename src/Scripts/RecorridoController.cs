@@ -58,8 +58,8 @@ public class RecorridoController : MonoBehaviour
                 porcentajeAlcanzado = resultadoInt;
             }
             textRecorrido.text = porcentajeAlcanzado.ToString() + "%";
-            StartCoroutine(ComprobarRecorrido());
         }
+        StartCoroutine(ComprobarRecorrido());
     }
 
     public void AsignarCompletado()

@@ -61,17 +61,11 @@ public class BotonContinuarVideoController : MonoBehaviour {
 				//Quitar el potenciador visual, aumentar escala
 				GetComponent<RectTransform>().localScale = new Vector3(1f,1f,GetComponent<RectTransform>().localScale.z);
 
-				if(IsPointerOverUIObject())
+				if(IsPointerOverUIObject() && FindObjectOfType(typeof(AdsScript)) && ((AdsScript)FindObjectOfType(typeof(AdsScript))).RewardedVideoCargado())
 				{
 					botonTocado = true;
 
-                    if (FindObjectOfType(typeof(AdsScript)))
-                    {
-                        if (((AdsScript)FindObjectOfType(typeof(AdsScript))).RewardedVideoCargado())
-						{
-							((AdsScript)FindObjectOfType(typeof(AdsScript))).ShowRewardBasedVideo(1);
-						}
-                    }
+					((AdsScript)FindObjectOfType(typeof(AdsScript))).ShowRewardBasedVideo(1);
 				}
 				else
 				{
