@@ -25,6 +25,18 @@ public class MenuTests : Juego
         Assert.True(float.Parse(Texto("TextoTiempo"), System.Globalization.CultureInfo.CurrentCulture) > 0);
         Assert.Equal("0%", Texto("TextoRecorrido"));
         Assert.True(Player.DevuelvePausado());
+
+        // un contador de recorrido que empieza sin player lo encuentra luego y cuenta
+        var seleccion = Objeto("SeleccionPersonaje");
+        seleccion.SetActive(false);
+        var recorrido = new GameObject("Recorrido2");
+        new GameObject("TextoRecorrido2").AddComponent<Text>().transform.SetParent(recorrido.transform);
+        recorrido.AddComponent<RecorridoController>();
+        Esperar(0.2f);
+        seleccion.SetActive(true);
+        Player.transform.position = new Vector3(0, 5, 0);
+        Esperar(0.15f);
+        Assert.Matches("^[1-9][0-9]*%$", recorrido.transform.GetChild(0).GetComponent<Text>().text);
     }
 
     [Fact]
@@ -146,6 +158,10 @@ public class MenuTests : Juego
     {
         Nivel(2);
         TiendaSimulada.Pagado = true;
+        // con la tienda cerrada (una compra pendiente entregada al arrancar) no se da: queda pendiente, no se pierde
+        var pendiente = new PurchaseEventArgs { purchasedProduct = new Product { definition = new ProductDefinition { id = Purchaser.kProductIDCoins1 } } };
+        Assert.Equal(PurchaseProcessingResult.Pending, UnityEngine.Object.FindObjectOfType<Purchaser>().ProcessPurchase(pendiente));
+        Assert.Equal(0, Dm.DevuelveMonedas());
         Tocar("BotonMenuTienda");
         Tocar("BotonTiendaMonedas7000");
         Assert.True(Activo("Compradas7000"));
@@ -265,12 +281,22 @@ public class MenuTests : Juego
         Assert.Equal("Contact us", Texto("TextoContacto0"));
         Assert.Equal("Send us an email", Texto("TextoContacto5"));
         Tocar("BotonIconoTwitter");
+        Esperar(1.1f);
         Tocar("BotonIconoFacebook");
+        Esperar(1.1f);
         Tocar("BotonIconoMail");
         Assert.Equal(new[] { "twitter:///user?screen_name=example_studio", "http://www.twitter.com/example_studio",
                              "fb://profile/100000000000001", "http://www.facebook.com/100000000000001" }, Motor.Urls.GetRange(0, 4));
         Assert.StartsWith("mailto:contact@mail.example?subject=FEEDBACK%2FSUGGESTION&body=Please%20Enter%20your%20message%20here", Motor.Urls[4]);
         Assert.DoesNotContain("+", Motor.Urls[4]);
+        // con la app instalada el juego se pausa al abrirla: la web ya no se abre
+        foreach (var red in new[] { "BotonIconoTwitter", "BotonIconoFacebook" })
+        {
+            Tocar(red);
+            Objeto(red).SendMessage("OnApplicationPause", true);
+        }
+        Esperar(1.1f);
+        Assert.Equal(7, Motor.Urls.Count);
         Tocar("BotonCerrarContacto");
         Assert.False(Activo("PanelContacto"));
     }
@@ -302,7 +328,13 @@ public class MenuTests : Juego
     {
         Nivel(2);
         Tocar("BotonMenuTwitter");
+        Assert.Single(Motor.Urls);
+        Esperar(1.1f);
         Assert.Equal(new[] { "twitter:///user?screen_name=Garrovex_ALVIRIA", "http://www.twitter.com/Garrovex_ALVIRIA" }, Motor.Urls);
+        Tocar("BotonMenuTwitter");
+        Objeto("BotonMenuTwitter").SendMessage("OnApplicationPause", true);
+        Esperar(1.1f);
+        Assert.Equal(3, Motor.Urls.Count);
     }
 
     [Fact]

@@ -64,6 +64,15 @@ public class NivelTests : Juego
         Motor.Pantalla(750, 1500);
         Nivel(2);
         Assert.Equal(-1, Objeto("LimiteSuelo").transform.localPosition.y, 3);
+        // un teléfono en español escribe la coma decimal
+        var cultura = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("es-ES");
+        try
+        {
+            Nivel(2);
+            Assert.Equal(-1, Objeto("LimiteSuelo").transform.localPosition.y, 3);
+        }
+        finally { System.Globalization.CultureInfo.CurrentCulture = cultura; }
     }
 
     [Fact]

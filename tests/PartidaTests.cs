@@ -201,6 +201,15 @@ public class PartidaTests : Juego
         Jugar(2);
         Saltar();
         Morir();
+        // el video ya no está: el toque no hace nada y el botón sigue sirviendo cuando llega otro
+        RewardBasedVideoAd.SinVideos = true;
+        UnityEngine.Object.FindObjectOfType<AdsScript>().ShowRewardBasedVideo(0);
+        Tocar("BotonContinuarVideoPubli");
+        Assert.Equal(1, Cargas("Level2"));
+        Assert.Equal(Color.white, Hijo("BotonContinuarVideoPubli", 0).GetComponent<Image>().color);
+        RewardBasedVideoAd.SinVideos = false;
+        UnityEngine.Object.FindObjectOfType<AdsScript>().RequestRewardBasedVideo();
+        Esperar(0.04f);
         Tocar("BotonContinuarVideoPubli");
         Esperar(0.2f);
         Assert.Equal(2, Cargas("Level2"));
