@@ -4,7 +4,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
 
-// J3: todo cambio del DataManager se escribe en save.dat y se lee al arrancar; otro tipo en el archivo se rechaza
+// Todo cambio del DataManager se escribe en save.dat y se lee al arrancar; otro tipo en el archivo se rechaza
 public class GuardadoTests : Juego
 {
     [Fact]

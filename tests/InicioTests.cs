@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J1 splash, J2 anuncio cruzado, J4 idioma, J5 selector de niveles
+// Splash, anuncio cruzado, idioma, selector de niveles
 public class InicioTests : Juego
 {
     [Fact]

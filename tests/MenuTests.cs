@@ -4,7 +4,7 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
-// J6 inicio del nivel, J7 botón empezar, J8 contadores, J9 premio, J10-J13 tienda, J14-J20 opciones, J21 valorar
+// Inicio del nivel, botón empezar, contadores, premio, tienda, opciones, valorar
 public class MenuTests : Juego
 {
     static double SegundosHasta(string fecha) => (DateTime.Parse(fecha) - DateTime.Now).TotalSeconds;

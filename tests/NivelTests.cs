@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J38 cámara y personaje, J39 constructores y destructores, J40 enemigos, J41 plataformas y demás
+// Cámara y personaje, constructores y destructores, enemigos, plataformas y demás
 public class NivelTests : Juego
 {
     static Transform PlayerT => Player.transform;
@@ -52,7 +52,7 @@ public class NivelTests : Juego
         Assert.Null(Buscar("Nubes", "Nube1"));
 
         Assert.True(Anfitrion.Golpe("DestructorEnemigoVoladorLateral", "Enemigo1"));
-        Esperar(0.02f);
+        Esperar(Motor.Paso);
         Assert.Null(Buscar("Enemigos", "Enemigo1"));
     }
 
@@ -147,7 +147,7 @@ public class NivelTests : Juego
         var rueda = Objeto("Rueda");
         Assert.True(Anfitrion.Golpe("EnemigoJefe1", "Rueda"));
         Assert.Equal(0, rueda.GetComponent<SpriteRenderer>().color.a);
-        Esperar(0.02f);
+        Esperar(Motor.Paso);
         Assert.Null(rueda.GetComponent<Collider2D>());
 
         Esperar(1.5f);

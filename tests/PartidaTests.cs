@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J26 salto, J27 tutorial, J28 muerte, J29-J31 continuar, J32 estrella, J33 modo asistido, J34-J37 nivel completado
+// Salto, tutorial, muerte, continuar, estrella, modo asistido, nivel completado
 public class PartidaTests : Juego
 {
     static void Saltar(float espera = 0.25f)

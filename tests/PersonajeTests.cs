@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J22 menú de personajes, J23 carrusel, J24 desbloqueo al azar, J25 monedas por vídeo del menú
+// Menú de personajes, carrusel, desbloqueo al azar, monedas por vídeo del menú
 public class PersonajeTests : Juego
 {
     static Text Elegir => Hijo("BotonSeleccionarComprar", 0, 0).GetComponent<Text>();
