@@ -25,10 +25,10 @@ public class TiendaController : MonoBehaviour
     {
         transform.GetChild(1).GetChild(1).GetComponent<Text>().text = LocalizationGame.fraseVidasYMonedas;
         transform.GetChild(4).GetChild(0).GetComponent<Text>().text = LocalizationGame.vidasInfinitasCompradas;
-        transform.GetChild(5).GetChild(0).GetComponent<Text>().text = LocalizationGame.monedas1000Compradas;
-        transform.GetChild(6).GetChild(0).GetComponent<Text>().text = LocalizationGame.monedas3500Compradas;
-        transform.GetChild(7).GetChild(0).GetComponent<Text>().text = LocalizationGame.monedas7000Compradas;
-        transform.GetChild(8).GetChild(0).GetComponent<Text>().text = LocalizationGame.monedas20000Compradas;
+        transform.GetChild(5).GetChild(0).GetComponent<Text>().text = LocalizationGame.monedas2000Compradas;
+        transform.GetChild(6).GetChild(0).GetComponent<Text>().text = LocalizationGame.monedas7000Compradas;
+        transform.GetChild(7).GetChild(0).GetComponent<Text>().text = LocalizationGame.monedas15000Compradas;
+        transform.GetChild(8).GetChild(0).GetComponent<Text>().text = LocalizationGame.monedas40000Compradas;
     }
 
     public void IniciarTienda()

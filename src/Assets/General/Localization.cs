@@ -69,10 +69,10 @@ public static class LocalizationGame
 	public static string avisoNoVideo = "No video. Try it later";
 	public static string fraseVidasYMonedas = "Lives & Coins";
 	public static string vidasInfinitasCompradas = "You have bough infinity lives";
-	public static string monedas1000Compradas = "You have bough 2000 coins";
-	public static string monedas3500Compradas = "You have bough 7000 coins";
-	public static string monedas7000Compradas = "You have bough 15000 coins";
-	public static string monedas20000Compradas = "You have bough 40000 coins";
+	public static string monedas2000Compradas = "You have bough 2000 coins";
+	public static string monedas7000Compradas = "You have bough 7000 coins";
+	public static string monedas15000Compradas = "You have bough 15000 coins";
+	public static string monedas40000Compradas = "You have bough 40000 coins";
 
 	public static string textoTutorialEscalar = "Tap to jump and climb up";
 
@@ -194,10 +194,10 @@ public static class LocalizationGame
 		avisoNoVideo = "No video. Try it later";
 		fraseVidasYMonedas = "Lives & Coins";
 		vidasInfinitasCompradas = "You have bough infinity lives";
-		monedas1000Compradas = "You have bough 2000 coins";
-		monedas3500Compradas = "You have bough 7000 coins";
-		monedas7000Compradas = "You have bough 15000 coins";
-		monedas20000Compradas = "You have bough 40000 coins";
+		monedas2000Compradas = "You have bough 2000 coins";
+		monedas7000Compradas = "You have bough 7000 coins";
+		monedas15000Compradas = "You have bough 15000 coins";
+		monedas40000Compradas = "You have bough 40000 coins";
 
 		textoTutorialEscalar = "Tap to jump and climb up";
 
@@ -291,10 +291,10 @@ public static class LocalizationGame
 		avisoNoVideo = "No hay vídeo. Inténtalo más tarde";
 		fraseVidasYMonedas = "Vidas y Monedas";
 		vidasInfinitasCompradas = "Has comprado vidas infinitas";
-		monedas1000Compradas = "Has comprado 2000 monedas";
-		monedas3500Compradas = "Has comprado 7000 monedas";
-		monedas7000Compradas = "Has comprado 15000 monedas";
-		monedas20000Compradas = "Has comprado 40000 monedas";
+		monedas2000Compradas = "Has comprado 2000 monedas";
+		monedas7000Compradas = "Has comprado 7000 monedas";
+		monedas15000Compradas = "Has comprado 15000 monedas";
+		monedas40000Compradas = "Has comprado 40000 monedas";
 
 		textoTutorialEscalar = "Toca para saltar desde la pared";
 
@@ -386,10 +386,10 @@ public static class LocalizationGame
 		avisoNoVideo = "Pas de vidéo. Essayez plus tard";
 		fraseVidasYMonedas = "Vie et Monnaies";
 		vidasInfinitasCompradas = "Vous avez acheté des vies infinies";
-		monedas1000Compradas = "Vous avez acheté 2000 monnaies";
-		monedas3500Compradas = "Vous avez acheté 7000 monnaies";
-		monedas7000Compradas = "Vous avez acheté 15000 monnaies";
-		monedas20000Compradas = "Vous avez acheté 40000 monnaies";
+		monedas2000Compradas = "Vous avez acheté 2000 monnaies";
+		monedas7000Compradas = "Vous avez acheté 7000 monnaies";
+		monedas15000Compradas = "Vous avez acheté 15000 monnaies";
+		monedas40000Compradas = "Vous avez acheté 40000 monnaies";
 
 		textoTutorialEscalar = "Taper pour sauter et grimper";
 
@@ -482,10 +482,10 @@ public static class LocalizationGame
 		avisoNoVideo = "Kein Video. Später versuchen";
 		fraseVidasYMonedas = "Leben und Münzen";
 		vidasInfinitasCompradas = "Du hast gekauft unendlich Leben";
-		monedas1000Compradas = "Du hast gekauft 2000 Münzen";
-		monedas3500Compradas = "Du hast gekauft 7000 Münzen";
-		monedas7000Compradas = "Du hast gekauft 15000 Münzen";
-		monedas20000Compradas = "Du hast gekauft 40000 Münzen";
+		monedas2000Compradas = "Du hast gekauft 2000 Münzen";
+		monedas7000Compradas = "Du hast gekauft 7000 Münzen";
+		monedas15000Compradas = "Du hast gekauft 15000 Münzen";
+		monedas40000Compradas = "Du hast gekauft 40000 Münzen";
 
 		textoTutorialEscalar = "Tippen zum Springen und Klettern";
 
