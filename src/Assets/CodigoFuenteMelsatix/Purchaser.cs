@@ -180,14 +180,14 @@ public class Purchaser : MonoBehaviour, IStoreListener
         Text textoTienda2000 = transform.GetChild(1).GetChild(4).GetChild(0).GetChild(4).GetComponent<Text>();
         textoTienda2000.text = m_StoreController.products.WithID(kProductIDCoins1).metadata.localizedPriceString;
 
-        Text textoTienda5000 = transform.GetChild(1).GetChild(5).GetChild(0).GetChild(4).GetComponent<Text>();
-        textoTienda5000.text = m_StoreController.products.WithID(kProductIDCoins2).metadata.localizedPriceString;
+        Text textoTienda7000 = transform.GetChild(1).GetChild(5).GetChild(0).GetChild(4).GetComponent<Text>();
+        textoTienda7000.text = m_StoreController.products.WithID(kProductIDCoins2).metadata.localizedPriceString;
 
-        Text textoTienda10000 = transform.GetChild(1).GetChild(6).GetChild(0).GetChild(4).GetComponent<Text>();
-        textoTienda10000.text = m_StoreController.products.WithID(kProductIDCoins3).metadata.localizedPriceString;
+        Text textoTienda15000 = transform.GetChild(1).GetChild(6).GetChild(0).GetChild(4).GetComponent<Text>();
+        textoTienda15000.text = m_StoreController.products.WithID(kProductIDCoins3).metadata.localizedPriceString;
 
-        Text textoTienda25000 = transform.GetChild(1).GetChild(7).GetChild(0).GetChild(4).GetComponent<Text>();
-        textoTienda25000.text = m_StoreController.products.WithID(kProductIDCoins4).metadata.localizedPriceString;
+        Text textoTienda40000 = transform.GetChild(1).GetChild(7).GetChild(0).GetChild(4).GetComponent<Text>();
+        textoTienda40000.text = m_StoreController.products.WithID(kProductIDCoins4).metadata.localizedPriceString;
 
         Text textoVidasInfinitas = transform.GetChild(1).GetChild(2).GetChild(0).GetChild(4).GetComponent<Text>();
         if (FindObjectOfType(typeof(DataManager)) && !((DataManager)FindObjectOfType(typeof(DataManager))).DevuelveVidasInfinitas())
