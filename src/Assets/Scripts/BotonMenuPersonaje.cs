@@ -167,7 +167,7 @@ public class BotonMenuPersonaje : MonoBehaviour
     {
         float cantidadZoom = 3.8f;
 
-        float aspectRatio = (float)System.Convert.ToDouble(Screen.height) / Screen.width;
+        float aspectRatio = (float)Screen.height / Screen.width;
         string aspectR = aspectRatio.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
 
         if (aspectR == "2.17" || aspectR == "2.16")

@@ -41,7 +41,7 @@ public class EnemigoJefe1Controller : MonoBehaviour
         animCara.SetBool("Sonriendo", true);
 
         float alturaEntreAnchura;
-        alturaEntreAnchura = (float)Screen.height / (float)Screen.width;
+        alturaEntreAnchura = (float)Screen.height / Screen.width;
         string alturaRedondeada = alturaEntreAnchura.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
         if (alturaRedondeada == "2.17" || alturaRedondeada == "2.16" || alturaRedondeada == "2.00")
         {

@@ -4,7 +4,7 @@ public class LimiteSueloController : MonoBehaviour
 {
     void Start()
     {
-        float relation = (float)Screen.height / (float)Screen.width;
+        float relation = (float)Screen.height / Screen.width;
         string relacionString = relation.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
 
         if (relacionString == "2.17" || relacionString == "2.16" || relacionString == "2.00")
