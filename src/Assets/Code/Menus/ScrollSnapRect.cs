@@ -44,7 +44,7 @@ public class ScrollSnapRect : MonoBehaviour
     //Muestra como player el personaje de la pagina actual
     public void seleccionarPersonajeManual()
     {
-        GameObject seleccionPer = GameObject.Find("SeleccionPersonaje").gameObject;
+        GameObject seleccionPer = GameObject.Find("SeleccionPersonaje");
         int pagina = GetNearestPage();
 
         for (int i = 0; i < seleccionPer.transform.childCount; i++)
