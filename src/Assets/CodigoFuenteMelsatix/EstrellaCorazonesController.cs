@@ -14,6 +14,7 @@ public class EstrellaCorazonesController : MonoBehaviour
 
     public void IniciarEstrellas()
     {
+        StopAllCoroutines();
         StartCoroutine(IniciarAnimacionesEstrellas());
     }
 
@@ -50,6 +51,7 @@ public class EstrellaCorazonesController : MonoBehaviour
 
     public void QuitarAnimacionesEstrellas()
     {
+        StopAllCoroutines();
         for (int i = 0; i < transform.childCount; i++)
         {
             // Quito al animacion de brillar

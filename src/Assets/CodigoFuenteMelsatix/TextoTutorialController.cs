@@ -117,6 +117,7 @@ public class TextoTutorialController : MonoBehaviour
                     }
 
                     textoMostrado = false;
+                    StopAllCoroutines();
                     StartCoroutine(MostrarTexto());
                 }
                 else

@@ -34,6 +34,7 @@ public class CantidadMonedasRecompensa : MonoBehaviour
             if (textoMonedas.color.a == 1 && !sumar)
             {
                 sumar = true;
+                StopAllCoroutines();
                 StartCoroutine(SumarMonedasRecompensa());
             }
         }
