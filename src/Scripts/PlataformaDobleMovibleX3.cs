@@ -192,6 +192,7 @@ public class PlataformaDobleMovibleX3 : MonoBehaviour
 
     IEnumerator AsignarSumando1(bool valor)
     {
+        moviendo1 = false;
         yield return new WaitForSecondsRealtime(descansoCerrado);
         sumando1 = valor;
         moviendo1 = true;
@@ -199,6 +200,7 @@ public class PlataformaDobleMovibleX3 : MonoBehaviour
 
     IEnumerator AsignarSumando2(bool valor)
     {
+        moviendo2 = false;
         yield return new WaitForSecondsRealtime(descansoCerrado);
         sumando2 = valor;
         moviendo2 = true;
@@ -206,6 +208,7 @@ public class PlataformaDobleMovibleX3 : MonoBehaviour
 
     IEnumerator AsignarSumando3(bool valor)
     {
+        moviendo3 = false;
         yield return new WaitForSecondsRealtime(descansoCerrado);
         sumando3 = valor;
         moviendo3 = true;
@@ -219,7 +222,7 @@ public class PlataformaDobleMovibleX3 : MonoBehaviour
 
     public void AsignarContactoPlayer(bool valor)
     {
-        contactoPlayer = true;
+        contactoPlayer = valor;
     }
 
     public bool DevuelveContactoPlayer()

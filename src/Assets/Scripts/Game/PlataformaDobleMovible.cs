@@ -108,7 +108,7 @@ public class PlataformaDobleMovible : MonoBehaviour
 
     public void AsignarContactoPlayer(bool valor)
     {
-        contactoPlayer = true;
+        contactoPlayer = valor;
     }
     #endregion
 

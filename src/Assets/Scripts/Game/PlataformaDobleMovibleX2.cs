@@ -168,6 +168,7 @@ public class PlataformaDobleMovibleX2 : MonoBehaviour
 
     IEnumerator AsignarSumando1(bool valor)
     {
+        moviendo1 = false;
         yield return new WaitForSecondsRealtime(descansoCerrado);
         sumando1 = valor;
 
@@ -176,6 +177,7 @@ public class PlataformaDobleMovibleX2 : MonoBehaviour
 
     IEnumerator AsignarSumando2(bool valor)
     {
+        moviendo2 = false;
         yield return new WaitForSecondsRealtime(descansoCerrado);
         sumando2 = valor;
 
@@ -193,7 +195,7 @@ public class PlataformaDobleMovibleX2 : MonoBehaviour
 
     public void AsignarContactoPlayer(bool valor)
     {
-        contactoPlayer = true;
+        contactoPlayer = valor;
     }
     #endregion
 
