@@ -9,6 +9,7 @@ public class BloquesRedondosDoble : MonoBehaviour
     private GameObject bloques1;
     private GameObject bloques2;
     private bool comenzado;
+    private bool animacionParada;
     private bool cambio = true;
     private int contador;
 
@@ -32,6 +33,11 @@ public class BloquesRedondosDoble : MonoBehaviour
                 || ((PlayerController)FindObjectOfType(typeof(PlayerController))).DevuelvePausado())
             {
                 PararAnimacion();
+            }
+            else if (animacionParada)
+            {
+                animacionParada = false;
+                StartCoroutine(AnimacionBloques());
             }
         }
     }
@@ -66,6 +72,7 @@ public class BloquesRedondosDoble : MonoBehaviour
 
     private void PararAnimacion()
     {
+        animacionParada = true;
         StopAllCoroutines();
     }
 }

@@ -8,6 +8,7 @@ public class BloquesRedondosIndividual : MonoBehaviour
     public float tiempoEntreAparicion;
     private GameObject bloques1;
     private bool comenzado;
+    private bool animacionParada;
     private bool cambio = true;
 
     void Start()
@@ -29,6 +30,11 @@ public class BloquesRedondosIndividual : MonoBehaviour
                 || ((PlayerController)FindObjectOfType(typeof(PlayerController))).DevuelvePausado())
             {
                 PararAnimacion();
+            }
+            else if (animacionParada)
+            {
+                animacionParada = false;
+                StartCoroutine(AnimacionBloques());
             }
         }
     }
@@ -53,6 +59,7 @@ public class BloquesRedondosIndividual : MonoBehaviour
 
     private void PararAnimacion()
     {
+        animacionParada = true;
         StopAllCoroutines();
     }
 }
