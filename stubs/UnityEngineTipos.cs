@@ -120,6 +120,7 @@ namespace UnityEngine
         public static float deltaTime => Motor.Paso;
         public static float timeScale = 1;
         public static float timeSinceLevelLoad => (float)(Motor.tiempo - Motor.inicioEscena);
+        public static float realtimeSinceStartup => (float)Motor.tiempo;
     }
 
     public static class Input

@@ -23,8 +23,9 @@ public class TiempoLevelController : MonoBehaviour
 
     IEnumerator ComenzarTiempo()
     {
+        float inicioEspera = Time.realtimeSinceStartup;
         yield return new WaitForSecondsRealtime(.1f);
-        tiempo += .1f;
+        tiempo += Time.realtimeSinceStartup - inicioEspera;
         textTiempo.text = tiempo.ToString("F1");
         StartCoroutine(ComenzarTiempo());
     }
