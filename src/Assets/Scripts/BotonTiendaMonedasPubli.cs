@@ -198,7 +198,14 @@ public class BotonTiendaMonedasPubli : MonoBehaviour
         minutos = minutos + 1;
 
         textoBoton.fontSize = 30;
-        textoBoton.text = "<color=#ff005e>" + minutos.ToString() + " min left</color>";
+        if (idioma == 1)
+        {
+            textoBoton.text = "<color=#ff005e>" + minutos.ToString() + " min</color>";
+        }
+        else
+        {
+            textoBoton.text = "<color=#ff005e>" + minutos.ToString() + " min left</color>";
+        }
     }
     public void Bloquear(bool valor)
     {
